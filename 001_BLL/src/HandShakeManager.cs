@@ -1,0 +1,110 @@
+using System.Data;
+using System.Data.SqlClient;
+using DAL;
+using IFactory;
+namespace BLL
+{
+    public class HandShakeManager : IBussinessLogic
+    {
+        private DataStructure dllDataStructure = new DataStructure();
+        public enum field { HandShakeId, Sponsor, Participant, HandShakeContents, IsConsensus }
+        
+        /// <summary>
+        /// 摘要：增加内容
+        /// </summary>
+        /// <param name="_value">对应参数数组</param>
+        /// <returns>1 完成增加，-1 未增加</returns>
+        public int add(object[] _value)
+        {
+            string sSql = "Insert_HandShake";
+            int resultValue = dllDataStructure.getAffectRows(sSql, _value);//返回增加成功条数  
+            return resultValue;
+        }
+
+        /// <summary>
+        /// 摘要：根据编号删除当前数据
+        /// </summary>
+        /// <param name="_value">对应‘编号’的参数数组</param>
+        /// <returns>1 删除成功， -1 删除失败，  -1 出错</returns>
+        public int del(string _field, object[] _value)
+        {
+            string sSql = "Del_HandShake";
+            if (_field.ToString() == "HandShakeId")
+            {
+                sSql += "ByHandShakeId";
+            }
+            return dllDataStructure.getAffectRows(sSql, _value);
+        }
+        /// <summary>
+        /// 摘要：编辑当前数据
+        /// </summary>
+        /// <param name="_value">对应参数的数组</param>
+        /// <returns>1更新成功， -1 更新失败</returns>
+        public int edit(string _field, object[] _value)
+        {
+            string sSql = "Update_HandShake";
+            if (_field == "HandShakeId")
+            {
+                sSql += "ByHandShakeId";
+            }
+            return dllDataStructure.getAffectRows(sSql, _value);
+        }
+        /// <summary>
+        /// 摘要：查询定性指标信息
+        /// </summary>
+        /// <returns>全部定性指标数据</returns>
+        public DataTable get()
+        {
+            string sSql = "Select_HandShake";
+            return dllDataStructure.getDataTable(sSql);
+        }
+
+        /// <summary>
+        /// 摘要：根据条件选择查询视图
+        /// </summary>
+        /// <param name="_field">对应视图查询条件</param>
+        /// <param name="_value">对应视图查询转入参数数组</param>
+        /// <returns>根据条件查询视图视图</returns>
+        public DataTable get(string _field, object[] _value)//_field为查询视图的条件
+        {
+            string sSql = "Select_HandShake";
+            if (_field == "Sponsor")
+            {
+                sSql += "BySponsor";
+            }
+            if (_field == "Participant")
+            {
+                sSql += "ByParticipant";
+            }
+            return dllDataStructure.getDataTable(sSql, _value);
+        }
+
+        /// <summary> 
+        /// 摘要：根据条件选择查询视图
+        /// </summary>
+        /// <param name="_field1">对应视图查询条件</param>
+        /// <param name="_field2">对应视图查询对象</param>
+        /// <param name="_value">对应视图查询转入参数数组</param>
+        /// <returns>视图数据表</returns>
+        public DataTable get(string _field1, string _field2, object[] _value)
+        {
+            string sSql = "Select_HandShake";
+            if (_field1 == "Sponsor" && _field2 == "IsConsensus")
+            {
+                sSql += "BySponsorAndIsConsensus";
+            }
+           return dllDataStructure.getDataTable(sSql, _value);
+        }
+
+        /// <summary>
+        /// 摘要：判断数据存在
+        /// </summary>
+        /// <param name="_id">判断数据存在的参数</param>
+        /// <returns>1 证明存在,  -1 证明不存在, 2 证明执行存储过程时报错</returns>
+        public int isExist(int _id)
+        {
+            return -1;
+        }
+
+    }
+}
