@@ -1,5 +1,4 @@
 using IFactory;
-using Model.JsonFormat;
 using System.Data;
 using System.Linq.Expressions;
 using DAL;

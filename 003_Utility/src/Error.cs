@@ -35,6 +35,7 @@ namespace Utility
             {
                 sw = File.CreateText(FILE_NAME);
                 sw.Close();
+                Log(message);
             }
         }
         /// <summary>

@@ -1,0 +1,46 @@
+using System;
+using System.IO;
+using System.Web;
+using System.Web.Hosting;
+using System.Web.SessionState;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// 给被测代码一个页面所给的环境：HttpContext.Current，带请求与会话；站点根目录为测试输出目录
+    /// </summary>
+    public static class Site
+    {
+        public static readonly string Root = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/";
+
+        /// <summary>
+        /// 以 query 为地址参数请求 page，userName 不为空时会话中已登录该用户
+        /// </summary>
+        public static HttpContext Open(string query = "", string userName = null, string page = "Default.aspx")
+        {
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+            AppDomain.CurrentDomain.SetData(".appPath", Root);
+            HttpContext context = new HttpContext(new SimpleWorkerRequest(page, query, new StringWriter()));
+            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("test",
+                new SessionStateItemCollection(), new HttpStaticObjectsCollection(), 20, true,
+                HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+            if (userName != null)
+            {
+                context.Session["UserName"] = userName;
+            }
+            HttpContext.Current = context;
+            return context;
+        }
+
+        /// <summary>
+        /// 错误日志 SystemLog.txt 的内容
+        /// </summary>
+        public static string Log()
+        {
+            string file = Root + "SystemLog.txt";
+            return File.Exists(file) ? File.ReadAllText(file, System.Text.Encoding.GetEncoding("GB2312")) : "";
+        }
+    }
+}
