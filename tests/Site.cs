@@ -3,6 +3,7 @@ using System.IO;
 using System.Web;
 using System.Web.Hosting;
 using System.Web.SessionState;
+using Xunit;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -14,6 +15,14 @@ namespace Tests
     public static class Site
     {
         public static readonly string Root = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/";
+
+        /// <summary>
+        /// 连接字符串在设置 HttpContext.Current 之前读取：测试宿主之外 Mono 不读站点的 Web.config，读的是 Tests.dll.config
+        /// </summary>
+        static Site()
+        {
+            Assert.NotNull(DAL.SqlHelper.connStr);
+        }
 
         /// <summary>
         /// 以 query 为地址参数请求 page，userName 不为空时会话中已登录该用户
