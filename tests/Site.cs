@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Reflection;
+using System.Threading;
 using System.Web;
 using System.Web.Hosting;
 using System.Web.SessionState;
@@ -31,7 +33,8 @@ namespace Tests
         {
             AppDomain.CurrentDomain.SetData(".appVPath", "/");
             AppDomain.CurrentDomain.SetData(".appPath", Root);
-            HttpContext context = new HttpContext(new SimpleWorkerRequest(page, query, new StringWriter()));
+            Output = new StringWriter();
+            HttpContext context = new HttpContext(new SimpleWorkerRequest(page, query, Output));
             SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("test",
                 new SessionStateItemCollection(), new HttpStaticObjectsCollection(), 20, true,
                 HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
@@ -41,6 +44,36 @@ namespace Tests
             }
             HttpContext.Current = context;
             return context;
+        }
+
+        /// <summary>
+        /// 当前请求写给浏览器的内容
+        /// </summary>
+        public static StringWriter Output;
+
+        /// <summary>
+        /// 像站点处理请求那样运行页面代码：Response.End（Redirect 之后）结束请求，其后的代码不再执行
+        /// </summary>
+        public static void Request(Action page)
+        {
+            typeof(HttpContext).GetMethod("BeginTimeoutPossible", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(HttpContext.Current, null);
+            try
+            {
+                page();
+            }
+            catch (ThreadAbortException)
+            {
+                Thread.ResetAbort();
+            }
+            finally
+            {
+                // 页面的 catch 接住了结束请求的中止时，中止仍挂在线程上：与站点一样，到请求结束为止
+                if ((Thread.CurrentThread.ThreadState & ThreadState.AbortRequested) != 0)
+                {
+                    Thread.ResetAbort();
+                }
+            }
         }
 
         /// <summary>
