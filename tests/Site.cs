@@ -77,6 +77,27 @@ namespace Tests
         }
 
         /// <summary>
+        /// 本次运行中独一无二的名称，测试各自造的数据互不相扰
+        /// </summary>
+        public static string Unique(string prefix)
+        {
+            return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        /// <summary>
+        /// 表中某列的全部值
+        /// </summary>
+        public static string[] Column(System.Data.DataTable table, string column)
+        {
+            string[] values = new string[table.Rows.Count];
+            for (int i = 0; i < values.Length; i++)
+            {
+                values[i] = table.Rows[i][column].ToString();
+            }
+            return values;
+        }
+
+        /// <summary>
         /// 错误日志 SystemLog.txt 的内容
         /// </summary>
         public static string Log()
