@@ -123,7 +123,7 @@ namespace BLL
             {
                 sSql += "ByJobId";
             }
-            return dllDataStructure.getAffectRows(sSql, _value);
+            return dllDataStructure.getDataTable(sSql, _value).Rows.Count;
         }
         /// <summary>
         /// 摘要：根据编号判断数据存在
