@@ -174,8 +174,8 @@ CREATE OR REPLACE PROCEDURE Update_TotalPlanPass(IN TotalPlanId INT)
 
 -- 年度总计划的排序号，按其下的季度计划
 CREATE OR REPLACE PROCEDURE Update_TotalPlanSortIdByQuarterPlanId(IN TotalPlanSortId INT, IN QuarterPlanId INT)
-  UPDATE DS_TotalPlan t JOIN DS_QuarterPlan q ON q.TotalPlanId = t.TotalPlanId
-  SET t.TotalPlanSortId = TotalPlanSortId WHERE q.QuarterPlanId = QuarterPlanId AND t.IsDelete = 0;
+  UPDATE DS_TotalPlan t SET t.TotalPlanSortId = TotalPlanSortId
+  WHERE t.TotalPlanId = (SELECT q.TotalPlanId FROM DS_QuarterPlan q WHERE q.QuarterPlanId = QuarterPlanId) AND t.IsDelete = 0;
 CREATE OR REPLACE PROCEDURE Select_TotalPlanPlanSendStateByQuarterPlanId(IN QuarterPlanId INT)
   SELECT t.TotalPlanId, t.PlanSendState FROM DS_TotalPlan t JOIN DS_QuarterPlan q ON q.TotalPlanId = t.TotalPlanId
   WHERE q.QuarterPlanId = QuarterPlanId AND t.IsDelete = 0;
