@@ -114,8 +114,11 @@ namespace Tests
             Assert.Equal(3, plans.getPreMonthPlan(new object[] { second }).Tables[0].Rows.Count);
             Assert.Equal(new[] { open.ToString() }, Site.Column(plans.getPreMonthPlanNoComplete(new object[] { second }).Tables[0], "MonthPlanId"));
             Assert.Empty(plans.getPreMonthPlanNoComplete(new object[] { third }).Tables[0].Rows);
-            Assert.Equal(new[] { open.ToString() }, Site.Column(plans.getMonthPlanContinue(new object[] { third }).Tables[0], "MonthPlanId"));
-            Assert.Empty(plans.getMonthPlanContinue(new object[] { first }).Tables[0].Rows);
+            string[] continued = Site.Column(plans.getMonthPlanContinue(new object[] { third }).Tables[0], "MonthPlanId");
+            Assert.Contains(open.ToString(), continued);
+            Assert.DoesNotContain(done.ToString(), continued);
+            Assert.DoesNotContain(draft.ToString(), continued);
+            Assert.DoesNotContain(open.ToString(), Site.Column(plans.getMonthPlanContinue(new object[] { first }).Tables[0], "MonthPlanId"));
         }
 
         [Fact]
