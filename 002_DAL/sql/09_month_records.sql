@@ -58,7 +58,7 @@ CREATE OR REPLACE PROCEDURE Select_MonthSummaryByMonthDateAndDepartment(IN Month
   SELECT s.* FROM DS_MonthSummary s WHERE s.MonthDate = MonthDate AND s.Department = Department AND s.IsDelete = 0 ORDER BY s.Id;
 CREATE OR REPLACE PROCEDURE Select_MonthSummaryById(IN Id INT) SELECT s.* FROM DS_MonthSummary s WHERE s.Id = Id AND s.IsDelete = 0;
 
--- 月度会议纪要：增加（列按 MonthMeetRecord.field 的顺序）、按会议时间编辑、删除、查询（全部与按编号的过程名不带 Month）
+-- 月度会议纪要：增加（列按 MonthMeetRecord.field 的顺序）、按会议时间编辑、删除、查询（按编号的过程名不带 Month）
 CREATE OR REPLACE PROCEDURE Insert_MonthMeetRecord(IN MeetTime DATETIME, IN MeetContent TEXT, IN MeetPath VARCHAR(500), IN MonthDate INT)
   INSERT INTO DS_MonthMeetRecord (MeetTime, MeetContent, MeetPath, MonthDate)
   VALUES (IFNULL(MeetTime, NOW()), MeetContent, IFNULL(MeetPath, ''), IFNULL(MonthDate, 0));
@@ -66,7 +66,12 @@ CREATE OR REPLACE PROCEDURE Update_MonthMeetRecordByMeetTime(IN MeetContent TEXT
   UPDATE DS_MonthMeetRecord m SET m.MeetContent = MeetContent, m.MeetPath = IFNULL(MeetPath, '') WHERE m.MeetTime = MeetTime;
 CREATE OR REPLACE PROCEDURE Del_MonthMeetRecordByMeetId(IN MeetId INT)
   DELETE FROM DS_MonthMeetRecord WHERE DS_MonthMeetRecord.MeetId = MeetId;
-CREATE OR REPLACE PROCEDURE Select_MeetRecord() SELECT m.* FROM DS_MonthMeetRecord m ORDER BY m.MeetTime;
+-- 全部会议纪要（月度与周，MonthMeetRecord.get 与 WeekMeetRecord.get 共用）：MeetType 为 月 或 周，PeriodDate 为其周期编号
+CREATE OR REPLACE PROCEDURE Select_MeetRecord()
+  SELECT m.MeetId, m.MeetTime, m.MeetContent, m.MeetPath, m.MonthDate AS PeriodDate, '月' AS MeetType FROM DS_MonthMeetRecord m
+  UNION ALL
+  SELECT w.MeetId, w.MeetTime, w.MeetContent, w.MeetPath, w.WeekDate, '周' FROM DS_WeekMeetRecord w
+  ORDER BY MeetTime;
 CREATE OR REPLACE PROCEDURE Select_MeetRecordbyMeetId(IN MeetId INT) SELECT m.* FROM DS_MonthMeetRecord m WHERE m.MeetId = MeetId;
 CREATE OR REPLACE PROCEDURE Select_MonthMeetRecordByMeetTime(IN MeetTime DATETIME)
   SELECT m.* FROM DS_MonthMeetRecord m WHERE DATE(m.MeetTime) = DATE(MeetTime) ORDER BY m.MeetTime;
