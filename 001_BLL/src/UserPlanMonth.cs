@@ -132,7 +132,7 @@ namespace BLL
         /// <returns></returns>
         public int edit(string _field1, string _field2, object[] _value)
         {
-            string _comName = "Update_MonthPlan";
+            string _comName = "Update_UserMonthPlan";
             if (_field1 == field.CheckNote.ToString() && _field2 == field.PlanSendState.ToString())
             {
                 _comName += "CheckNoteAndPlanSendStateByMonthPlanId";
