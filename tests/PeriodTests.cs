@@ -52,7 +52,6 @@ namespace Tests
             Assert.Equal(2, months.getMonthDate("MonthYear", "QuarterName", new object[] { year, "第一季度" }).Rows.Count);
             Assert.Equal(D(2062, 2, 28).ToShortDateString(), months.getMonthDateStart(new object[] { month }));
             Assert.Equal(new[] { "二月" }, Site.Column(months.getMonthDateByStartDateEndDate(new object[] { D(2062, 1, 15), D(2062, 3, 1) }), "MonthName"));
-            Assert.Equal(new[] { "一月" }, Site.Column(months.get("MonthStartDay", "MonthEndDay", new object[] { D(2062, 1, 3), D(2062, 1, 9) }), "MonthName"));
             Assert.Equal(1, months.edit("Month_Id", new object[] { "2月", "第一季度", year, D(2062, 2, 1), D(2062, 2, 28), month }));
             Assert.Single(months.get("MonthName", new object[] { "2月" }).Select("Month_Id = " + month));
             Assert.Equal(1, months.del("Month_Id", new object[] { month }));

@@ -43,7 +43,7 @@ namespace Tests
         }
 
         [Fact]
-        public void AFailingRowRollsTheWholeDeletionBack()
+        public void ARowOfTheWrongTypeRollsTheWholeDeletionBack()
         {
             Site.Open(userName: "system");
             JobManager jobs = new JobManager();
@@ -52,7 +52,7 @@ namespace Tests
             jobs.add(new object[] { name, 0, "" });
             List<object[]> ids = new List<object[]>();
             foreach (DataRow row in jobs.get("JobName", new object[] { name }).Rows) ids.Add(new object[] { row["JobId"] });
-            Assert.Equal(0, jobs.delWithTransaction("JobId", new List<object[]> { ids[0], new object[0], ids[1] }));
+            Assert.Equal(0, jobs.delWithTransaction("JobId", new List<object[]> { ids[0], new object[] { "not-an-int" }, ids[1] }));
             Assert.Equal(2, jobs.get("JobName", new object[] { name }).Rows.Count);
             Assert.Equal(1, jobs.delWithTransaction("JobId", ids));
             Assert.Empty(jobs.get("JobName", new object[] { name }).Rows);

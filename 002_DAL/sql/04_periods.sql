@@ -101,11 +101,10 @@ CREATE OR REPLACE PROCEDURE Select_MonthDateByMonthYearAndQuarterName(IN MonthYe
   SELECT m.* FROM DS_MonthDate m WHERE m.MonthYear = MonthYear AND m.QuarterName = QuarterName AND m.IsDelete = 0
   ORDER BY m.MonthStartDay;
 
--- 包含所给两天的月（不给日期时为今天所在的月）
-CREATE OR REPLACE PROCEDURE Select_MonthDateByMonthStartDayAndMonthEndDay(IN MonthStartDay DATETIME, IN MonthEndDay DATETIME)
+-- 当前月（今天所在的月）
+CREATE OR REPLACE PROCEDURE Select_MonthDateByMonthStartDayAndMonthEndDay()
   SELECT m.* FROM DS_MonthDate m
-  WHERE DATE(m.MonthStartDay) <= DATE(IFNULL(MonthStartDay, NOW())) AND DATE(IFNULL(MonthEndDay, NOW())) <= DATE(m.MonthEndDay)
-    AND m.IsDelete = 0;
+  WHERE DATE(m.MonthStartDay) <= CURDATE() AND CURDATE() <= DATE(m.MonthEndDay) AND m.IsDelete = 0;
 
 -- 两个日期之间的月
 CREATE OR REPLACE PROCEDURE Select_MonthDateByStartDateEndDate(IN StartDate DATETIME, IN EndDate DATETIME)

@@ -13,8 +13,15 @@ sealed class Session(TcpClient client, string mariaDb)
     private bool inTransaction;
     private long transactionId;
 
-    /// <summary>A parameter of a call: its name as the client sent it, output or not, and its value.</summary>
-    private sealed record Argument(string Name, bool Output, object Value);
+    /// <summary>A parameter of a call: its name as the client sent it, output or not, sent as default or not, and its value.</summary>
+    private sealed record Argument(string Name, bool Output, bool Default, object Value);
+
+    /// <summary>SQL Server's error 201: input parameters of a procedure that the call did not supply.</summary>
+    private sealed class NotSupplied(string procedure, IEnumerable<string> parameters) : Exception
+    {
+        public IEnumerable<string> Messages =>
+            parameters.Select(p => $"Procedure or function '{procedure}' expects parameter '@{p}', which was not supplied.");
+    }
 
     /// <summary>A parameter of a MariaDB procedure, from information_schema.PARAMETERS.</summary>
     private sealed record Parameter(string Name, string Mode, string Type, long? Length, int? Precision, int? Scale);
@@ -140,8 +147,8 @@ sealed class Session(TcpClient client, string mariaDb)
         while (r.More)
         {
             string argName = r.Ucs(r.U8());
-            bool output = (r.U8() & 0x01) != 0;
-            args.Add(new Argument(argName, output, r.TypedValue()));
+            byte status = r.U8();
+            args.Add(new Argument(argName, (status & 0x01) != 0, (status & 0x02) != 0, r.TypedValue()));
         }
         name = Regex.Replace(name.Split('.')[^1], @"[\[\]]", "");
         name = name.Length > 64 ? name[..64] : name;
@@ -178,12 +185,16 @@ sealed class Session(TcpClient client, string mariaDb)
             RegexOptions.IgnoreCase);
 
     /// <summary>
-    /// A stored procedure by name: the call's parameters bound by name to the procedure's own, one it lacks as
-    /// NULL; OUT and INOUT parameters through user variables, sent back as RETURNVALUE.
+    /// A stored procedure by name: the call's parameters bound by name to the procedure's own, an IN or INOUT one it
+    /// lacks or sends as default refused before anything runs; OUT and INOUT parameters through user variables, sent
+    /// back as RETURNVALUE.
     /// </summary>
     private void Call(string name, List<Argument> args, Tokens reply)
     {
         List<Parameter> parameters = Parameters(name);
+        var missing = parameters.Where(p => p.Mode != "OUT" && !args.Any(a => !a.Default &&
+            a.Name.TrimStart('@').Equals(p.Name, StringComparison.OrdinalIgnoreCase))).ToList();
+        if (missing.Count > 0) throw new NotSupplied(name, missing.Select(p => p.Name));
         using var call = new MySqlCommand { Connection = db };
         var placeholders = new List<string>();
         var outputs = new List<(Parameter Parameter, int Index)>();
@@ -319,10 +330,11 @@ sealed class Session(TcpClient client, string mariaDb)
         command.ExecuteNonQuery();
     }
 
-    /// <summary>MariaDB's error as a SQL error (severity 16): SqlClient throws SqlException.</summary>
+    /// <summary>MariaDB's error, or each error 201, as a SQL error (severity 16): SqlClient throws SqlException.</summary>
     private static void Fail(Tokens reply, Exception e, byte done)
     {
-        reply.Error(e is MySqlException m ? m.Number : 50000, e.Message);
+        if (e is NotSupplied n) foreach (string message in n.Messages) reply.Error(201, message);
+        else reply.Error(e is MySqlException m ? m.Number : 50000, e.Message);
         reply.Done(done, 0x02, 0, 0);
     }
 }
