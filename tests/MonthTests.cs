@@ -148,7 +148,10 @@ namespace Tests
             Assert.Equal(1, details.edit("Id", edited));
             Assert.Equal("改", details.get("Id", new object[] { first }).Rows[0]["WorkItem"]);
             Assert.Equal(1, details.del("Id", new object[] { first }));
-            Assert.Equal(1, details.delWithTransaction(new List<object[]> { new object[] { list.Rows[1]["Id"] }, new object[] { list.Rows[2]["Id"] } }));
+            Assert.Equal(2, details.del("MonthPlanId", new object[] { id }));
+            Assert.Empty(details.get("MonthPlanId", new object[] { id }).Rows);
+            Assert.Equal(1, details.addWithTransaction(new List<object[]> { detail("4"), detail("5") }));
+            Assert.Equal(2, details.delWithTransaction(new List<object[]> { new object[] { id } }));
             Assert.Empty(details.get("MonthPlanId", new object[] { id }).Rows);
         }
     }

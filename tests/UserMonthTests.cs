@@ -31,6 +31,7 @@ namespace Tests
             string sponsor = Site.Unique("li");
             int month = MonthTests.Month(DateTime.Today, DateTime.Today.AddDays(20));
             int id = Add(month, sponsor);
+            Assert.Contains(id.ToString(), Site.Column(plans.get(), "MonthPlanId"));
             Assert.Equal(1, plans.addWithTransaction(new List<object[]> { Plan("a", "", month, sponsor, "e", "v"), Plan("b", "", month, sponsor, "e", "v") }));
             Assert.Equal(3, plans.getUserMonthPlan(new object[] { month, sponsor }).Tables[0].Rows.Count);
             Assert.Equal(3, plans.getDraftUserPlanMonth(new object[] { sponsor }).Rows.Count);

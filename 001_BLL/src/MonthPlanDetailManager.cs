@@ -28,7 +28,7 @@ namespace BLL
         /// <returns>1 删除成功，-1 删除失败</returns>
         public int delWithTransaction(List<object[]> _valueList)
         {
-            string sSql = "Del_MonthPlanDetailById";
+            string sSql = "Del_MonthPlanDetail";
             return dllDataStructure.getAffectRowsWithTransaction(sSql, _valueList);
         }
 

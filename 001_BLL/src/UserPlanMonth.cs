@@ -191,7 +191,7 @@ namespace BLL
         /// <returns></returns>
         public DataTable get()
         {
-            string _comName = "Select_MonthPlanByMonthDate";
+            string _comName = "Select_UserMonthPlan";
             return dllDataStructure.getDataTable(_comName);
         }
 

@@ -281,6 +281,8 @@ CREATE OR REPLACE PROCEDURE Update_MonthPlanDetailById(IN MonthPlanId INT, IN Mo
   WHERE d.Id = Id AND d.IsDelete = 0;
 CREATE OR REPLACE PROCEDURE Del_MonthPlanDetailById(IN Id INT)
   UPDATE DS_MonthPlanDetail d SET d.IsDelete = 1 WHERE d.Id = Id AND d.IsDelete = 0;
+CREATE OR REPLACE PROCEDURE Del_MonthPlanDetail(IN MonthPlanId INT)
+  UPDATE DS_MonthPlanDetail d SET d.IsDelete = 1 WHERE d.MonthPlanId = MonthPlanId AND d.IsDelete = 0;
 CREATE OR REPLACE PROCEDURE Select_MonthPlanDetailById(IN Id INT)
   SELECT d.* FROM DS_MonthPlanDetail d WHERE d.Id = Id AND d.IsDelete = 0;
 CREATE OR REPLACE PROCEDURE Select_MonthPlanDetailByMonthPlanId(IN MonthPlanId INT)

@@ -137,7 +137,8 @@ CREATE OR REPLACE PROCEDURE SELECT_IsUserMonthPlanResolve(IN MonthPlanId INT)
 CREATE OR REPLACE PROCEDURE Del_UserMonthPlanByMonthPlanId(IN MonthPlanId INT)
   UPDATE DS_UserMonthPlan p SET p.IsDelete = 1 WHERE p.MonthPlanId = MonthPlanId AND p.IsDelete = 0;
 
--- 查询：按编号、发起人某月的（数据集与数据表）
+-- 查询：全部、按编号、发起人某月的（数据集与数据表）
+CREATE OR REPLACE PROCEDURE Select_UserMonthPlan() SELECT p.* FROM DS_UserMonthPlan p WHERE p.IsDelete = 0 ORDER BY p.MonthPlanId;
 CREATE OR REPLACE PROCEDURE Select_UserMonthPlanByMonthPlanId(IN MonthPlanId INT)
   SELECT p.* FROM DS_UserMonthPlan p WHERE p.MonthPlanId = MonthPlanId AND p.IsDelete = 0;
 CREATE OR REPLACE PROCEDURE Select_UserMonthPlanByMonthDate(IN MonthDate INT, IN Sponsor VARCHAR(50))
