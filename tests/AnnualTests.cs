@@ -46,7 +46,7 @@ namespace Tests
             Assert.Equal(1, plans.Update(new object[] { date, 2, "2024", DateTime.Now, new DateTime(2024, 1, 1), new DateTime(2024, 6, 30), "开拓新市场", "市场部", "li", planId }));
             Assert.Equal("开拓新市场", plans.get("StrategicPlanId", new object[] { planId }).Rows[0]["WorkItem"]);
             Assert.Equal(1, plans.del("StrategicPlanId", new object[] { planId }));
-            Assert.Equal(1, plans.delWithTransaction("", new List<object[]> { new object[] { list.Rows[1]["StrategicPlanId"] } }));
+            Assert.Equal(1, plans.delWithTransaction("StrategicPlanId", new List<object[]> { new object[] { list.Rows[1]["StrategicPlanId"] } }));
             Assert.Equal(1, plans.get("StrategicPlanDate", new object[] { date }).Rows.Count);
         }
 

@@ -29,6 +29,7 @@ namespace Tests
             Assert.Contains(second.ToString(), Site.Column(quarters.get("QuarterStartDay", new object[] { D(2061, 4, 1) }), "Quarter_Id"));
             Assert.Contains(first.ToString(), Site.Column(quarters.get("QuarterName", new object[] { "第一季度" }), "Quarter_Id"));
             Assert.Equal(2, quarters.GetQuarterDateByIds(new object[] { first + ", " + second + ",x" }).Rows.Count);
+            Assert.Empty(quarters.GetQuarterDateByIds(new object[] { "x" }).Rows);
             Assert.Equal(1, quarters.edit("Quarter_Id", new object[] { "第二季度", year, D(2061, 4, 1), D(2061, 6, 29), second }));
             Assert.Equal(D(2061, 6, 29), quarters.get("Quarter_Id", new object[] { second }).Rows[0]["QuarterEndDay"]);
             Assert.Equal(1, quarters.del("Quarter_Id", new object[] { second }));

@@ -89,6 +89,10 @@ namespace BLL
                     ids.Add(parsedId.ToString());
                 }
             }
+            if (ids.Count == 0)
+            {
+                ids.Add("NULL");//没有有效的编号：IN 列表不能为空，查出空表
+            }
             string sql = "select * from DS_QuarterDate where IsDelete = 0 and Quarter_Id in (" + string.Join(",", ids) + ")";
             using (SqlConnection sqlConn = new SqlConnection(SqlHelper.connStr))
             {

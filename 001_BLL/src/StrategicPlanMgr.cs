@@ -64,9 +64,9 @@ namespace BLL
         {
             string sql = "Del_StrategicPlan";
 
-            if (_field == "")
+            if (_field == "StrategicPlanId")
             {
-                sql = sql ?? ""; 
+                sql += "ByStrategicPlanId";
             }
 
             return dllDataStructure.getAffectRowsWithTransaction(sql, _valueList);

@@ -50,7 +50,7 @@ namespace BLL
         {
             string _comName = "Insert_UserMonthPlan";
             int _result = dllDataStructure.getAffectRows(_comName, _value);
-            return 1;
+            return _result;
         }
 
         /// <summary>
