@@ -37,9 +37,10 @@ namespace Tests
         public void TheErrorPageGetsItsMessage()
         {
             HttpContext context = Site.Open();
-            Site.Request(() => Error.RedirectErrorPage("文件不存在"));
-            Assert.StartsWith("/ErrorPage.aspx?ErrorMessage=", context.Response.RedirectLocation);
-            Assert.Contains("文件不存在", HttpUtility.UrlDecode(context.Response.RedirectLocation));
+            Site.Request(() => Error.RedirectErrorPage("计划&总结不存在"));
+            string location = context.Response.RedirectLocation;
+            Assert.StartsWith("/ErrorPage.aspx?ErrorMessage=", location);
+            Assert.Equal("计划&总结不存在", HttpUtility.ParseQueryString(location.Substring(location.IndexOf('?') + 1))["ErrorMessage"]);
         }
 
         [Fact]
@@ -48,14 +49,9 @@ namespace Tests
             string file = Site.Root + "plan.txt";
             File.WriteAllText(file, "plan of the week");
             HttpContext context = Site.Open();
-            try
-            {
-                Site.Request(() => HttpHelp.DownloadFile(file));
-            }
-            catch (HttpException)
-            {
-                // DownloadFile 自己结束了响应，其 catch 之后的跳转无从发出：站点丢弃响应关闭之后的异常
-            }
+            File.Delete(Site.Root + "SystemLog.txt");
+            Site.Request(() => HttpHelp.DownloadFile(file));
+            Assert.Equal("", Site.Log());
             Assert.Equal("text/plain", context.Response.ContentType);
             Assert.Null(context.Response.RedirectLocation);
             Assert.Contains("plan of the week", Site.Output.ToString());

@@ -56,9 +56,12 @@ namespace Tests
             Assert.True(page.ClientScript.IsStartupScriptRegistered("windowsopen"));
             Assert.True(page.ClientScript.IsStartupScriptRegistered("openwindow"));
 
+            Assert.Contains(@"O\u0027Brien", HttpHelp.ShowModalDialogJavascript("list.aspx?name=O'Brien", ""));
+
             Page other = new Page();
+            HttpHelp.alert("已保存", other);
             HttpHelp.closeWindow("list.aspx", other);
-            Assert.True(other.ClientScript.IsStartupScriptRegistered("alert"));
+            Assert.True(other.ClientScript.IsStartupScriptRegistered("closeWindow"));
         }
     }
 }

@@ -16,6 +16,11 @@ namespace Utility
         public static string FILE_NAME = HttpContext.Current.Server.MapPath("~/") + "SystemLog.txt";
 
         /// <summary>
+        /// 同时记录错误日志的请求依次写日志文件
+        /// </summary>
+        private static readonly object LOG_LOCK = new object();
+
+        /// <summary>
         /// 记录错误日志
         /// </summary>
         /// <param name="message">错误日志</param>
@@ -23,19 +28,22 @@ namespace Utility
         {
             StreamWriter sw;
 
-            if (File.Exists(FILE_NAME))
+            lock (LOG_LOCK)
             {
-                sw = new StreamWriter(FILE_NAME, true, Encoding.GetEncoding("GB2312"));
-                sw.WriteLine("\n");
-                sw.WriteLine("***************************************************************");
-                sw.WriteLine(DateTime.Now.ToString() + message);
-                sw.Close();
-            }
-            else
-            {
-                sw = File.CreateText(FILE_NAME);
-                sw.Close();
-                Log(message);
+                if (File.Exists(FILE_NAME))
+                {
+                    sw = new StreamWriter(FILE_NAME, true, Encoding.GetEncoding("GB2312"));
+                    sw.WriteLine("\n");
+                    sw.WriteLine("***************************************************************");
+                    sw.WriteLine(DateTime.Now.ToString() + message);
+                    sw.Close();
+                }
+                else
+                {
+                    sw = File.CreateText(FILE_NAME);
+                    sw.Close();
+                    Log(message);
+                }
             }
         }
         /// <summary>
@@ -44,7 +52,7 @@ namespace Utility
         /// <param name="_ErrorMessage">错误信息</param>
         public static void RedirectErrorPage(string _ErrorMessage)
         {
-            HttpContext.Current.Response.Redirect("~/ErrorPage.aspx?ErrorMessage=" + _ErrorMessage);
+            HttpContext.Current.Response.Redirect("~/ErrorPage.aspx?ErrorMessage=" + HttpUtility.UrlEncode(_ErrorMessage));
         }
 
     }

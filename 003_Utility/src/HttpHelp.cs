@@ -33,7 +33,7 @@ namespace Utility
                 fs.Close();
                 HttpContext.Current.Response.AddHeader("Content-Disposition", "attachment;filename=" + filename);
                 HttpContext.Current.Response.ContentEncoding = System.Text.Encoding.GetEncoding("GB2312");
-                string extfilename = filename.Substring(filename.Length - 3);
+                string extfilename = filename.Substring(filename.Length - 3).ToLower();
                 HttpContext.Current.Response.ContentType = "text/HTML";
                 if (extfilename == "doc")
                 {
@@ -89,11 +89,11 @@ namespace Utility
                 }
                 if (extfilename == "mp3")
                 {
-                    HttpContext.Current.Response.ContentType = "text/HTML";
+                    HttpContext.Current.Response.ContentType = "audio/mpeg";
                 }
                 if (extfilename == "wmv")
                 {
-                    HttpContext.Current.Response.ContentType = "text/HTML";
+                    HttpContext.Current.Response.ContentType = "video/x-ms-wmv";
                 }
 
 
@@ -102,6 +102,10 @@ namespace Utility
                 HttpContext.Current.Response.Close();
                 HttpContext.Current.Response.End();
 
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;//Response.End 结束请求时的中止，不是出错
             }
             catch (Exception ex)
             {
@@ -117,7 +121,7 @@ namespace Utility
         /// <param name="pg"> this </param>
         public static void windowOpen(String _url, Page pg)
         {
-            pg.RegisterStartupScript("windowOpen", "<script language=javascript>window.open('" + _url + "');</script>");
+            pg.RegisterStartupScript("windowOpen", "<script language=javascript>window.open('" + HttpUtility.JavaScriptStringEncode(_url) + "');</script>");
         }
 
         /// <summary>
@@ -136,7 +140,7 @@ namespace Utility
             ",toolbar=no,menubar=no,scrollbars=no,resizable=no,location=no,status=no";
 
             pg.RegisterStartupScript("windowsopen",
-            "<script language=javascript>window.open('" + _url + "','newwindow','" + features + "');</script>");
+            "<script language=javascript>window.open('" + HttpUtility.JavaScriptStringEncode(_url) + "','newwindow','" + features + "');</script>");
         }
 
         /// <summary>
@@ -184,7 +188,7 @@ namespace Utility
         public static string ShowModalDialogJavascript(String webFormUrl, string features)
         {
             string javascript;
-            javascript = "<script language=javascript>\t\t\t\t\t\t\t\r\n\t\t\t\t\t\t\tshowModalDialog('" + webFormUrl + "','this','" + features + "');</script>";
+            javascript = "<script language=javascript>\t\t\t\t\t\t\t\r\n\t\t\t\t\t\t\tshowModalDialog('" + HttpUtility.JavaScriptStringEncode(webFormUrl) + "','this','" + HttpUtility.JavaScriptStringEncode(features) + "');</script>";
             return javascript;
         }
         /// <summary>
@@ -194,7 +198,7 @@ namespace Utility
         /// <param name="pg">this</param>
         public static void alert(String _message, Page pg)
         {
-            pg.RegisterStartupScript("alert", "<script language=javascript>alert('" + _message + "');</script>");
+            pg.RegisterStartupScript("alert", "<script language=javascript>alert('" + HttpUtility.JavaScriptStringEncode(_message) + "');</script>");
         }
 
         /// <summary>
@@ -248,7 +252,7 @@ namespace Utility
         /// <param name="pg">this</param>
         public static void closeWindow( string _refreshParentPage, Page pg)
         {
-            pg.RegisterStartupScript("alert", "<script language=javascript>window.opener.location='" + _refreshParentPage + "';window.close();</script>");
+            pg.RegisterStartupScript("closeWindow", "<script language=javascript>window.opener.location='" + HttpUtility.JavaScriptStringEncode(_refreshParentPage) + "';window.close();</script>");
         }
         /// <summary>
         /// 关闭当前窗口并刷新父窗口
@@ -256,7 +260,7 @@ namespace Utility
         /// <param name="pg">this</param>
         public static void closeWindowRefresh(Page pg)
         {
-            pg.RegisterStartupScript("alert", "<script language=javascript>window.opener.location.href=window.opener.location.href;window.close();</script>");
+            pg.RegisterStartupScript("closeWindowRefresh", "<script language=javascript>window.opener.location.href=window.opener.location.href;window.close();</script>");
         }
 
         /// <summary>
@@ -266,7 +270,7 @@ namespace Utility
         /// <param name="pg">this</param>
         public static void closeWindowNoFresh( string _refreshParentPage, Page pg)
         {
-            pg.RegisterStartupScript("alert", "<script language=javascript>window.close();</script>");
+            pg.RegisterStartupScript("closeWindowNoFresh", "<script language=javascript>window.close();</script>");
         }
 
         /// <summary>
