@@ -39,7 +39,7 @@ namespace Tests
             int date = new Random().Next(100000, 999999);
             object[] plan = { date, 1, "2024", DateTime.Now, new DateTime(2024, 1, 1), new DateTime(2024, 6, 30), "开拓市场", "市场部", "li" };
             Assert.Equal(1, plans.add(plan));
-            Assert.Equal(1, plans.addWithTransaction(new List<object[]> { plan, plan }));
+            Assert.Equal(2, plans.addWithTransaction(new List<object[]> { plan, plan }));
             DataTable list = plans.get("StrategicPlanDate", new object[] { date });
             Assert.Equal(3, list.Rows.Count);
             int planId = (int)list.Rows[0]["StrategicPlanId"];

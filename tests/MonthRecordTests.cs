@@ -65,7 +65,7 @@ namespace Tests
             Assert.Equal(new object[] { "全年预算", "会上商定", 1 }, new[] { row["HandShakeContents"], row["MeetingContent"], row["IsConsensus"] });
             Assert.Equal(new[] { "财务部", "人事部" }, Site.Column(handShakes.getMonthHandkShakeByMonthDateAndIsConsensus(new object[] { month, 1 }), "Participant"));
             Assert.Equal(1, handShakes.del("HandShakeId", new object[] { first }));
-            Assert.Equal(1, handShakes.delWithTransaction(new List<object[]> { new object[] { all.Rows[1]["HandShakeId"] }, new object[] { all.Rows[2]["HandShakeId"] } }));
+            Assert.Equal(2, handShakes.delWithTransaction(new List<object[]> { new object[] { all.Rows[1]["HandShakeId"] }, new object[] { all.Rows[2]["HandShakeId"] } }));
             Assert.Empty(handShakes.get("MonthDate", new object[] { month }).Rows);
         }
 

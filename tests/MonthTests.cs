@@ -47,7 +47,7 @@ namespace Tests
             DataRow row = plans.get("MonthPlanId", new object[] { id }).Rows[0];
             Assert.Equal(new object[] { "eva", "ver", sponsor }, new[] { row["EvaluatePeople"], row["VerifyPeople"], row["Sponsor"] });
             object[] more = { DateTime.Now, "", DateTime.Today, DateTime.Today, "批量", department, sponsor, "", "", "v", 0, 0, "", 0, month, "", 0, sponsor, 0, "e" };
-            Assert.Equal(1, plans.addWithTransaction(new List<object[]> { more, more }));
+            Assert.Equal(2, plans.addWithTransaction(new List<object[]> { more, more }));
             Assert.Equal(3, plans.get("DepartmentMonthDate", new object[] { department, month }).Rows.Count);
             Assert.Equal(3, plans.getMonthPlan(new object[] { month }).Tables[0].Rows.Count);
             Assert.Equal(3, Convert.ToInt32(plans.getMonthPlanCount(new object[] { department, month }).Rows[0][0]));
@@ -66,7 +66,7 @@ namespace Tests
             Assert.Empty(plans.get("MonthPlanId", new object[] { id }).Rows);
             List<object[]> rest = new List<object[]>();
             foreach (DataRow r in plans.get("DepartmentMonthDate", new object[] { department, month }).Rows) rest.Add(new object[] { r["MonthPlanId"] });
-            Assert.Equal(1, plans.delWithTransaction("MonthPlanId", rest));
+            Assert.Equal(rest.Count, plans.delWithTransaction("MonthPlanId", rest));
             Assert.Empty(plans.get("DepartmentMonthDate", new object[] { department, month }).Rows);
         }
 
@@ -137,7 +137,7 @@ namespace Tests
 
             MonthPlanDetailManager details = new MonthPlanDetailManager();
             Func<string, object[]> detail = number => new object[] { id, number, DateTime.Today, DateTime.Today, "细项" + number, "部门", "zhang", "", "", "e", 0, 0, "" };
-            Assert.Equal(1, details.addWithTransaction(new List<object[]> { detail("1"), detail("2"), detail("3") }));
+            Assert.Equal(3, details.addWithTransaction(new List<object[]> { detail("1"), detail("2"), detail("3") }));
             DataTable list = details.get("MonthPlanId", new object[] { id });
             Assert.Equal(3, list.Rows.Count);
             int first = (int)list.Rows[0]["Id"];
@@ -150,7 +150,7 @@ namespace Tests
             Assert.Equal(1, details.del("Id", new object[] { first }));
             Assert.Equal(2, details.del("MonthPlanId", new object[] { id }));
             Assert.Empty(details.get("MonthPlanId", new object[] { id }).Rows);
-            Assert.Equal(1, details.addWithTransaction(new List<object[]> { detail("4"), detail("5") }));
+            Assert.Equal(2, details.addWithTransaction(new List<object[]> { detail("4"), detail("5") }));
             Assert.Equal(2, details.delWithTransaction(new List<object[]> { new object[] { id } }));
             Assert.Empty(details.get("MonthPlanId", new object[] { id }).Rows);
         }

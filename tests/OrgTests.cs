@@ -45,11 +45,12 @@ namespace Tests
 
             Assert.Equal(1, users.del("UserId", new object[] { id }));
             Assert.Equal(0, users.isExist(name));
+            Assert.Equal(1, users.add(new object[] { Site.Unique("sun"), "pw", "员工", department, 0, "职员", null, null, 0, "孙", 30, "男", 0, 0, null }));
             DataTable rest = users.get("DepartmentId", new object[] { department });
             List<object[]> ids = new List<object[]>();
             foreach (DataRow r in rest.Rows) ids.Add(new object[] { r["UserId"] });
             ids.Add(new object[] { AddUser(Site.Unique("wang"), "员工", department, 0) });
-            Assert.Equal(1, users.delWithTransaction("UserId", ids));
+            Assert.Equal(ids.Count, users.delWithTransaction("UserId", ids));
             Assert.Empty(users.get("DepartmentId", new object[] { department }).Rows);
         }
 
@@ -141,7 +142,7 @@ namespace Tests
             AddUser(user, role, 0, 0);
 
             Assert.Equal(1, powers.add(new object[] { module, role, "查看", "计划" }));
-            Assert.Equal(1, powers.addWithTransaction(new List<object[]> { new object[] { module, role, "编辑", "计划" }, new object[] { module, role, "审核", "计划" } }));
+            Assert.Equal(2, powers.addWithTransaction(new List<object[]> { new object[] { module, role, "编辑", "计划" }, new object[] { module, role, "审核", "计划" } }));
             Authentication auth = new Authentication();
             Assert.Equal(3, auth.getPower(user, module).Rows.Count);
             Assert.Equal(3, powers.editByRoleNameAndModuleNameUnUse(new object[] { role, module }));

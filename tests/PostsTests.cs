@@ -54,7 +54,7 @@ namespace Tests
             foreach (DataRow row in jobs.get("JobName", new object[] { name }).Rows) ids.Add(new object[] { row["JobId"] });
             Assert.Equal(0, jobs.delWithTransaction("JobId", new List<object[]> { ids[0], new object[] { "not-an-int" }, ids[1] }));
             Assert.Equal(2, jobs.get("JobName", new object[] { name }).Rows.Count);
-            Assert.Equal(1, jobs.delWithTransaction("JobId", ids));
+            Assert.Equal(2, jobs.delWithTransaction("JobId", ids));
             Assert.Empty(jobs.get("JobName", new object[] { name }).Rows);
         }
 

@@ -40,7 +40,7 @@ namespace Tests
             string department = Site.Unique("部门"), sponsor = Site.Unique("zhang");
             int quarter = Quarter(Site.Unique(""));
             int id = Add(department, quarter, sponsor, "e", "v");
-            Assert.Equal(1, plans.addWithTransaction(new List<object[]> { Plan("a", department, quarter, sponsor, "e", "v"), Plan("b", department, quarter, sponsor, "e", "v") }));
+            Assert.Equal(2, plans.addWithTransaction(new List<object[]> { Plan("a", department, quarter, sponsor, "e", "v"), Plan("b", department, quarter, sponsor, "e", "v") }));
             Assert.Equal(3, plans.get("DepartmentQuarterDate", new object[] { department, quarter }).Rows.Count);
             Assert.Equal(3, plans.getDataSet("QuarterDate", new object[] { quarter }).Tables[0].Rows.Count);
             Assert.Equal(3, plans.getDataSet("MasterDepartment", new object[] { department }).Tables[0].Rows.Count);
@@ -137,7 +137,7 @@ namespace Tests
             Func<string, object[]> detail = number => new object[] { plan, number, "", DateTime.Today, DateTime.Today, "细项" + number, "部门", "zhang", "", "", "e", 0, 0, "" };
             Assert.Equal(0L, details.getMaxIdByQuarterPlanId(new object[] { plan }).Rows[0]["MaxId"]);
             Assert.Equal(1, details.add(detail("1")));
-            Assert.Equal(1, details.addWithTransaction(new List<object[]> { detail("2"), detail("10") }));
+            Assert.Equal(2, details.addWithTransaction(new List<object[]> { detail("2"), detail("10") }));
             Assert.Equal(10L, details.getMaxIdByQuarterPlanId(new object[] { plan }).Rows[0]["MaxId"]);
             DataTable list = details.get("QuarterPlanId", new object[] { plan });
             Assert.Equal(3, list.Rows.Count);

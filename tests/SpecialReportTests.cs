@@ -15,7 +15,7 @@ namespace Tests
             SpecialPlan plans = new SpecialPlan();
             string department = Site.Unique("部门"), evaluator = Site.Unique("eva");
             Func<string, object[]> plan = item => new object[] { department, item, DateTime.Today, DateTime.Today.AddDays(30), "wang", "zhang", evaluator, "ver" };
-            Assert.Equal(1, plans.addWithTransaction(new List<object[]> { plan("专项一"), plan("专项二") }));
+            Assert.Equal(2, plans.addWithTransaction(new List<object[]> { plan("专项一"), plan("专项二") }));
             DataTable list = plans.GetSpecialPlanByDepartment(new object[] { department });
             int id = (int)list.Rows[0]["Id"], other = (int)list.Rows[1]["Id"];
             Assert.Equal(1, plans.addWithTransactionForResolve(new List<object[]> { new object[] { id, "细项", DateTime.Today, DateTime.Today, "wang", evaluator } }));
@@ -27,7 +27,7 @@ namespace Tests
             Assert.Equal("细项改", plans.GetSpecialPlanDetailById(new object[] { detail }).Rows[0]["WorkItem"]);
             Assert.Equal("/s.doc", plans.GetSpecialPlanById(new object[] { id }).Rows[0]["AttachmentPath"]);
 
-            Assert.Equal(1, plans.SubmitWithTransaction(new List<object[]> { new object[] { id }, new object[] { other } }));
+            Assert.Equal(2, plans.SubmitWithTransaction(new List<object[]> { new object[] { id }, new object[] { other } }));
             Assert.Equal(1, plans.SubmitDetailWithTransaction(new List<object[]> { new object[] { detail } }));
             Assert.Equal(2, plans.getSpecialPlanNoEvaluateAndNoVerify(new object[] { evaluator }).Rows.Count);
             Assert.Equal(1, plans.UnSubmitWithTransaction(new List<object[]> { new object[] { other } }));

@@ -32,7 +32,7 @@ namespace Tests
             int month = MonthTests.Month(DateTime.Today, DateTime.Today.AddDays(20));
             int id = Add(month, sponsor);
             Assert.Contains(id.ToString(), Site.Column(plans.get(), "MonthPlanId"));
-            Assert.Equal(1, plans.addWithTransaction(new List<object[]> { Plan("a", "", month, sponsor, "e", "v"), Plan("b", "", month, sponsor, "e", "v") }));
+            Assert.Equal(2, plans.addWithTransaction(new List<object[]> { Plan("a", "", month, sponsor, "e", "v"), Plan("b", "", month, sponsor, "e", "v") }));
             Assert.Equal(3, plans.getUserMonthPlan(new object[] { month, sponsor }).Tables[0].Rows.Count);
             Assert.Equal(3, plans.getDraftUserPlanMonth(new object[] { sponsor }).Rows.Count);
             Assert.Equal(1, plans.edit("PlanSendState", new object[] { 1, id }));
@@ -51,7 +51,7 @@ namespace Tests
 
             UserMonthPlanDetailManager details = new UserMonthPlanDetailManager();
             Func<string, object[]> detail = number => new object[] { id, number, DateTime.Today, DateTime.Today, "细项" + number, "部门", sponsor, "", "", "e", 0, 0, "" };
-            Assert.Equal(1, details.addWithTransaction(new List<object[]> { detail("1"), detail("2"), detail("3") }));
+            Assert.Equal(3, details.addWithTransaction(new List<object[]> { detail("1"), detail("2"), detail("3") }));
             int first = (int)details.get("MonthPlanId", new object[] { id }).Rows[0]["Id"];
             object[] edited = detail("1");
             edited[4] = "改";

@@ -31,7 +31,7 @@ namespace Tests
             string sponsor = Site.Unique("li");
             int week = WeekTests.Week(DateTime.Today);
             int id = Add(week, sponsor);
-            Assert.Equal(1, plans.addWithTransaction(new List<object[]> { Plan("a", "", week, sponsor, "e"), Plan("b", "", week, sponsor, "e") }));
+            Assert.Equal(2, plans.addWithTransaction(new List<object[]> { Plan("a", "", week, sponsor, "e"), Plan("b", "", week, sponsor, "e") }));
             Assert.Equal(3, plans.getUserWeekPlan(new object[] { week, sponsor }).Tables[0].Rows.Count);
             Assert.Equal(3, plans.getDraftPlanUserPlanWeek(new object[] { sponsor }).Rows.Count);
             Assert.Equal(1, plans.edit("PlanSendState", new object[] { 1, id }));

@@ -16,6 +16,19 @@ namespace Tests
         }
 
         [Fact]
+        public void ReadRowsKeepTheirNullsAndTypes()
+        {
+            Site.Open();
+            using (System.Data.SqlClient.SqlConnection conn = DAL.SqlHelper.getConn())
+            {
+                System.Data.DataTable table = new DAL.DataStructure().ConvertDataReaderToDataTable(DAL.SqlHelper.ExecuteReader(conn,
+                    System.Data.CommandType.Text, "select 7 as Id, cast(null as datetime) as CompleteTime"));
+                Assert.Equal(7, Convert.ToInt32(table.Rows[0]["Id"]));
+                Assert.Equal(DBNull.Value, table.Rows[0]["CompleteTime"]);
+            }
+        }
+
+        [Fact]
         public void EndTimeMayNotBeBeforeStartTime()
         {
             Site.Open();

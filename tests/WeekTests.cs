@@ -40,7 +40,7 @@ namespace Tests
             string department = Site.Unique("部门"), sponsor = Site.Unique("zhang");
             int week = Week(new DateTime(new Random().Next(2100, 9000), 1, 1));
             int id = Add(department, week, sponsor);
-            Assert.Equal(1, plans.addWithTransaction(new List<object[]> { Plan("a", department, week, sponsor, "e", "v"), Plan("b", department, week, sponsor, "e", "v") }));
+            Assert.Equal(2, plans.addWithTransaction(new List<object[]> { Plan("a", department, week, sponsor, "e", "v"), Plan("b", department, week, sponsor, "e", "v") }));
             Assert.Equal(3, plans.getWeekPlan(new object[] { week }).Tables[0].Rows.Count);
             Assert.Equal(3, plans.get("MasterDepartment", new object[] { department }).Rows.Count);
             Assert.Equal(3, Convert.ToInt32(plans.getWeekPlanCount(new object[] { department, week }).Rows[0][0]));
@@ -58,7 +58,7 @@ namespace Tests
             List<object[]> rest = new List<object[]>();
             foreach (DataRow r in plans.get("DepartmentWeekDate", new object[] { department, week }).Rows) rest.Add(new object[] { r["WeekPlanId"] });
             Assert.Equal(2, rest.Count);
-            Assert.Equal(1, plans.delWithTransaction("WeekPlanId", rest));
+            Assert.Equal(2, plans.delWithTransaction("WeekPlanId", rest));
             Assert.Empty(plans.get("MasterDepartment", new object[] { department }).Rows);
 
             WeekSummary summaries = new WeekSummary();

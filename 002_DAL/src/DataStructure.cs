@@ -76,7 +76,7 @@ namespace DAL
                     DataRow dataRow = dataTable.NewRow();
                     for (int i = 0; i < _sdr.FieldCount; i++)
                     {
-                        dataRow[i] = (_sdr[i]).ToString(); ;
+                        dataRow[i] = _sdr[i];
                     }
                     dataTable.Rows.Add(dataRow);
                     dataRow = null;
@@ -203,6 +203,10 @@ namespace DAL
                         {
                             paramCommandArray[i].Value = _value[i];
                         }
+                        else
+                        {
+                            paramCommandArray[i].Value = _value[i] ?? DBNull.Value;
+                        }
                     }
                     SqlDataReader dataReader = SqlHelper.ExecuteReader(conn, CommandType.StoredProcedure, _spName, paramCommandArray);
                     DataTable dataTable = ConvertDataReaderToDataTable(dataReader);
@@ -291,6 +295,10 @@ namespace DAL
                         {
                             paramCommandArray[i].Value = _value[i];
                         }
+                        else
+                        {
+                            paramCommandArray[i].Value = _value[i] ?? DBNull.Value;
+                        }
                     }
                     return SqlHelper.ExecuteDataset(conn, CommandType.StoredProcedure, _spName, paramCommandArray);
                 }
@@ -371,6 +379,10 @@ namespace DAL
                         else if (paramCommandArray[i].SqlDbType == SqlDbType.Variant && _value[i] != null)
                         {
                             paramCommandArray[i].Value = _value[i];
+                        }
+                        else
+                        {
+                            paramCommandArray[i].Value = _value[i] ?? DBNull.Value;
                         }
                     }
                     int result = SqlHelper.ExecuteNonQuery(conn, CommandType.StoredProcedure, _spName, paramCommandArray);
@@ -490,8 +502,12 @@ namespace DAL
                             {
                                 paramCommandArray[i].Value = _value[i];
                             }
+                            else
+                            {
+                                paramCommandArray[i].Value = _value[i] ?? DBNull.Value;
+                            }
                         }
-                        orderID = SqlHelper.ExecuteNonQuery(conn, tran, CommandType.StoredProcedure, _spName, paramCommandArray);
+                        orderID += SqlHelper.ExecuteNonQuery(conn, tran, CommandType.StoredProcedure, _spName, paramCommandArray);
                     }
                     if (orderID == -1)
                     {
