@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Starts the project's database on this machine: a private MariaDB on a loopback port (its data in .db/),
-# loads 002_DAL/sql/ in name order into an empty database `plan`, then starts SQL Server's stand-in
+# loads DAL/sql/ in name order into an empty database `plan`, then starts SQL Server's stand-in
 # (stubs/SqlServer/) on loopback in front of it. Ports: DB_PORT (3307) and TDS_PORT (14330).
 set -euo pipefail
 cd "$(dirname "$0")/.."
@@ -18,7 +18,7 @@ setsid mariadbd --no-defaults --datadir="$run/data" --socket="$sock" --port="$DB
   --character-set-server=utf8mb4 --collation-server=utf8mb4_general_ci --max-connections=2000 </dev/null >/dev/null 2>&1 &
 for i in $(seq 60); do mariadb-admin --no-defaults --socket="$sock" ping >/dev/null 2>&1 && break; sleep 0.5; done
 mariadb --no-defaults --socket="$sock" -e "DROP DATABASE IF EXISTS plan; CREATE DATABASE plan"
-for f in 002_DAL/sql/*.sql; do
+for f in DAL/sql/*.sql; do
   [ -e "$f" ] && mariadb --no-defaults --socket="$sock" plan <"$f"
 done
 dotnet build stubs/SqlServer/SqlServer.csproj -c Release -o "$run/stand-in" -v q -nologo

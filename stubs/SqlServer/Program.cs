@@ -1,6 +1,6 @@
 // SQL Server's stand-in for this project (not SQL Server): a small TDS 7.4 server that the project's
 // System.Data.SqlClient connects to on loopback, and that hands every call on to MariaDB, where
-// 002_DAL/sql/ holds the project's tables, procedures and functions. It does what the DAL and BLL use:
+// DAL/sql/ holds the project's tables, procedures and functions. It does what the DAL and BLL use:
 // login without TLS, stored procedures by name (RPC) with output parameters, DeriveParameters
 // (sp_procedure_params_100_managed), command text as batches and sp_executesql, transactions, and
 // MariaDB's errors as SQL errors. Written from the public MS-TDS protocol documents.
