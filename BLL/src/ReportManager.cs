@@ -201,13 +201,13 @@ namespace BLL
             return DAL.SqlHelper.ExecuteDataset(DAL.SqlHelper.getConn(), CommandType.StoredProcedure, sqlQuery, paras).Tables[0];
         }
 
-        public DataTable getWeekHandShake(int _monthDate)
+        public DataTable getWeekHandShake(int _weekDate)
         {
             string sqlQuery = "SelectWeekHandShake";
 
             SqlParameter[] paras = new SqlParameter[]
             {
-                 new SqlParameter("@WeekDate", _monthDate)
+                 new SqlParameter("@WeekDate", _weekDate)
             };
 
             return DAL.SqlHelper.ExecuteDataset(DAL.SqlHelper.getConn(), CommandType.StoredProcedure, sqlQuery, paras).Tables[0];

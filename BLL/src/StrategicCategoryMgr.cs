@@ -34,7 +34,7 @@ namespace BLL
             string sql = "Select_StrategicCategory";
             return dllDataStructure.getDataTable( sql);
         }
-        public DataTable get(string _filed, object[] _value)
+        public DataTable get(string _field, object[] _value)
         {
             string sql = "";
             return dllDataStructure.getDataTable(sql, _value);

@@ -43,14 +43,14 @@ namespace BLL
 
         #region 查询
 
-        public DataTable get(string _filed, object[] _value)
+        public DataTable get(string _field, object[] _value)
         {
             string sql = "Select_StrategicPlan";
-            if (_filed == "StrategicPlanDate")
+            if (_field == "StrategicPlanDate")
             {
                 sql += "ByStrategicPlanDate";
             }
-            if (_filed == "StrategicPlanId")
+            if (_field == "StrategicPlanId")
             {
                 sql += "ByStrategicPlanId";
             }
@@ -84,14 +84,14 @@ namespace BLL
         }
 
 
-        public int del(string _field, object[] _valueList)
+        public int del(string _field, object[] _value)
         {
             string sql = "Del_StrategicPlan";
             if (_field == "StrategicPlanId")
             {
                 sql += "ByStrategicPlanId";
             }
-            return dllDataStructure.getAffectRows(sql, _valueList);
+            return dllDataStructure.getAffectRows(sql, _value);
         }
         #endregion
 

@@ -366,10 +366,10 @@ namespace BLL
         /// </summary>
         /// <param name="_value"></param>
         /// <returns></returns>
-        public DataTable get(string _file, object[] _value)
+        public DataTable get(string _field, object[] _value)
         {
             string _comName = "Select_UserMonthPlan";
-            if (_file == field.MonthPlanId.ToString())
+            if (_field == field.MonthPlanId.ToString())
             {
                 _comName += "ByMonthPlanId";
             }

@@ -342,8 +342,8 @@ namespace BLL
         public string getPlanSort(int WeekDateId)
         {
             WeekDateManager weekdatemanage = new WeekDateManager();
-            string dt = weekdatemanage.getWeekDateStart(new object[] { WeekDateId });
-            string str = SqlHelper.ExecuteScalar(SqlHelper.connStr, CommandType.Text, "SELECT [dbo].[GetMonthWeekPlanSort] (@WeekDate)", new SqlParameter("@WeekDate", dt)).ToString();
+            string strWeekDateStart = weekdatemanage.getWeekDateStart(new object[] { WeekDateId });
+            string str = SqlHelper.ExecuteScalar(SqlHelper.connStr, CommandType.Text, "SELECT [dbo].[GetMonthWeekPlanSort] (@WeekDate)", new SqlParameter("@WeekDate", strWeekDateStart)).ToString();
             return str;
         }
 
