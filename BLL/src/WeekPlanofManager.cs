@@ -343,8 +343,7 @@ namespace BLL
         {
             WeekDateManager weekdatemanage = new WeekDateManager();
             string strWeekDateStart = weekdatemanage.getWeekDateStart(new object[] { WeekDateId });
-            string str = SqlHelper.ExecuteScalar(SqlHelper.connStr, CommandType.Text, "SELECT [dbo].[GetMonthWeekPlanSort] (@WeekDate)", new SqlParameter("@WeekDate", strWeekDateStart)).ToString();
-            return str;
+            return SqlHelper.ExecuteScalar(SqlHelper.connStr, CommandType.Text, "SELECT [dbo].[GetMonthWeekPlanSort] (@WeekDate)", new SqlParameter("@WeekDate", strWeekDateStart)).ToString();
         }
 
         private DataStructure dllDataStructure = new DataStructure();

@@ -59,7 +59,6 @@ namespace DAL
         public DataTable ConvertDataReaderToDataTable(SqlDataReader _sdr)
         {
             DataTable dataTable = new DataTable();
-            DataTable dataTableSchema = _sdr.GetSchemaTable();
             try
             {
                 //datatable column
@@ -81,7 +80,6 @@ namespace DAL
                     dataTable.Rows.Add(dataRow);
                     dataRow = null;
                 }
-                dataTableSchema = null;
                 _sdr.Close();
                 _sdr.Dispose();
             }

@@ -24,11 +24,9 @@ namespace Utility
             try
             {
                 string filename = _filepath.Substring(_filepath.LastIndexOf("\\") + 1);
-                string Physicsfilepath = HttpContext.Current.Request.PhysicalApplicationPath;
-                Physicsfilepath = _filepath;
-                FileStream fs = new FileStream(Physicsfilepath, FileMode.Open);
+                FileStream fs = new FileStream(_filepath, FileMode.Open);
                 long filelength = fs.Length;
-                byte[] filedata = new byte[(Int32)filelength];
+                byte[] filedata = new byte[filelength];
                 fs.Read(filedata, 0, (Int32)filelength);
                 fs.Close();
                 HttpContext.Current.Response.AddHeader("Content-Disposition", "attachment;filename=" + filename);
