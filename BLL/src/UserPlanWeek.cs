@@ -6,7 +6,7 @@ using DAL;
 namespace BLL
 {
     /// <summary>
-    /// 采用SQLite作为数据源
+    /// 采用SQL Server作为数据源
     /// 此为行政部－周计划管理子系统的主要信息工作类
     /// </summary>
     public class UserPlanWeek
