@@ -24,8 +24,8 @@ namespace BLL
         /// <summary>
         /// 根据部门与年份获取鱼骨图
         /// </summary>
-        /// <param name="_value">hidden</param>
-        /// <returns>hidden</returns>
+        /// <param name="_value">DepartmentId,BusinessYear</param>
+        /// <returns>鱼骨图数据表</returns>
         public DataTable GetFishBoneByDepartmentAndYear(object[] _value)
         {
             string sSql = "SELECT_FishBoneDiagramByDepartmentAndYear";
@@ -35,8 +35,8 @@ namespace BLL
         /// <summary>
         /// 根据编号获取鱼骨图
         /// </summary>
-        /// <param name="_value">hidden</param>
-        /// <returns>hidden</returns>
+        /// <param name="_value">Id</param>
+        /// <returns>鱼骨图数据表</returns>
         public DataTable GetFishBoneById(object[] _value)
         {
             string sSql = "SELECT_FishBoneDiagramById";
@@ -46,8 +46,8 @@ namespace BLL
         /// <summary>
         /// 上传鱼骨图附件路径
         /// </summary>
-        /// <param name="_value">hidden</param>
-        /// <returns>hidden</returns>
+        /// <param name="_value">AttachmentPath,Id</param>
+        /// <returns>1 上传成功，0 上传失败</returns>
         public int UploadAttachmentPath(object[] _value)
         {
             string sSql = "Update_FishBoneDiagramAttachmentPathById";
@@ -58,8 +58,8 @@ namespace BLL
         /// <summary>
         /// 删除鱼骨图
         /// </summary>
-        /// <param name="_value">hidden</param>
-        /// <returns>hidden</returns>
+        /// <param name="_value">Id</param>
+        /// <returns>1 删除成功，0 删除失败</returns>
         public int DelFishBoneById(object[] _value)
         {
             string sSql = "Del_FishBoneDiagramById";
@@ -69,8 +69,8 @@ namespace BLL
         /// <summary>
         /// 提交鱼骨图
         /// </summary>
-        /// <param name="_value">hidden</param>
-        /// <returns>hidden</returns>
+        /// <param name="_value">Id</param>
+        /// <returns>1 提交成功，0 提交失败</returns>
         public int SubmitFishBoneDiagram(object[] _value)
         {
             string sSql = "Update_FishBoneDiagramSubmitById";
